@@ -133,8 +133,7 @@ public class carController : MonoBehaviour {
 		
 		//SPARA
 		if(buttonFIRE.GetComponent<GestioneTouchButton>().premuto) {
-			// Invoke with zero delay runs spara later, not inside this call; puoiSparare is never
-			// cleared in this class, so holding fire spawns a shot on every pressed frame.
+			// Invoke with zero delay runs spara later, not inside this call.
 			if(puoiSparare) Invoke("spara", 0);
 			buttonFIRE.GetComponent<GestioneTouchButton>().premuto = false;
 		}
@@ -177,6 +176,7 @@ public class carController : MonoBehaviour {
 	}
 	
 	public void spara() {
+		puoiSparare = false;
 		audio.PlayOneShot(suonoSparo);
 		GameObject bocca = GameObject.Find("boccaDelCannone");
 		
