@@ -85,8 +85,8 @@ public class GameObject : Object {
 		components.Add(c);
 	}
 	
-	public void SendMessage(string methodName) {
-		foreach(MonoBehaviour b in GetComponents<MonoBehaviour>()) Engine.Call(b, methodName);
+	public void SendMessage(string methodName, object value = null) {
+		foreach(MonoBehaviour b in GetComponents<MonoBehaviour>()) Engine.Call(b, methodName, value);
 	}
 	
 	public Transform transform { get { return GetComponent<Transform>(); } }
@@ -180,9 +180,8 @@ public static class Engine {
 	/// Both objects get OnCollisionEnter, each with one contact whose otherCollider is the other's.
 	/// </summary>
 	public static void Hit(GameObject a, GameObject b) {
-		Collider ca = a.collider, cb = b.collider;
-		foreach(MonoBehaviour s in a.GetComponents<MonoBehaviour>()) Call(s, "OnCollisionEnter", new Collision(cb));
-		foreach(MonoBehaviour s in b.GetComponents<MonoBehaviour>()) Call(s, "OnCollisionEnter", new Collision(ca));
+		a.SendMessage("OnCollisionEnter", new Collision(b.collider));
+		b.SendMessage("OnCollisionEnter", new Collision(a.collider));
 	}
 	
 	static List<MonoBehaviour> Behaviours() {
