@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Enemy ball: its lifetime timer loops instead of ending the ball, and on a hit it pins a clone to
-/// the target and reports the remaining seconds as bonus time.
+/// the target, reports the remaining seconds as bonus time and bursts.
 /// </summary>
 public class ballEnemyController : MonoBehaviour {
 	
@@ -98,8 +98,7 @@ public float velocitaRotazione;
 				 
 				 clone.AddComponent<FixedJoint>();
 				 
-				// The joint ties the clone to this ball's rigidbody, so the clone follows the ball
-				// after the hit.
+				// The joint ties the clone to this ball's rigidbody.
 				clone.GetComponent<FixedJoint>().connectedBody = rigidbody;
 				
 				
@@ -145,10 +144,9 @@ public float velocitaRotazione;
 	}
 	
 	public void distruggiTeStesso(){
-		// Only spawns the explosion effect; this ball is not destroyed here, so it keeps existing
-		// after a hit.
 		GameObject esplo = (GameObject) Instantiate (distruzioneEsplosione,transform.position,Quaternion.AngleAxis(90,Vector3.left));
 		
+		Destroy(this.gameObject);
 	}
 	
 	public void comunicaEsplosione(){

@@ -167,17 +167,14 @@ public class GiocoTests {
 		ballEnemyController pallaNemica = Di<ballEnemyController>("pallaNemica");
 		GestioneCamera telecamera = Di<GestioneCamera>("Main Camera");
 		Di<carController>("robotone").puoiSparare = false;
-		Comandi("frame 160", "hit pallaNemica palazzo1(Clone)", "frame");
-		Assert.Equal(60 + 7, telecamera.tempoDelLivello);
+		// 12.2 s in: the countdown started again at 10 s, so about 8 s are left.
+		Comandi("frame 609", "hit pallaNemica palazzo1(Clone)", "frame");
+		Assert.Equal(60 + 8, telecamera.tempoDelLivello);
 		FixedJoint giunto = Di<FixedJoint>("oggettoCloneCollisione(Clone)");
 		Assert.Same(pallaNemica.rigidbody, giunto.connectedBody);
 		Vicini(new Vector3(10, 10, 10), giunto.transform.localScale);
 		Assert.True(Di<carController>("robotone").puoiSparare);
-		Assert.Contains(pallaNemica.gameObject, Engine.scene);
-		
-		// 12.2 s in: the countdown started again at 10 s, so about 8 s are left.
-		Comandi("frame 449", "hit pallaNemica palazzo1(Clone)");
-		Assert.Equal(67 + 8, telecamera.tempoDelLivello);
+		Assert.DoesNotContain(pallaNemica.gameObject, Engine.scene);
 	}
 	
 	[Fact]
