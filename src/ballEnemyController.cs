@@ -106,11 +106,11 @@ public float velocitaRotazione;
 				float tempoConsumato = Time.time - startTime;
 				// Remaining time rounded to whole seconds, e.g. tempoDiVita 10 and 6.6 s elapsed
 				// gives 3.4, rounded to 3.
-				double dougal = System.Math.Round(tempoDiVita - tempoConsumato,0);
+				double tempoRimasto = System.Math.Round(tempoDiVita - tempoConsumato,0);
 				
 				// The rounded value is passed on as the bonus, so a hit near the start of a cycle
 				// gives more time.
-				comunicaBonus((int) dougal);
+				comunicaBonus((int) tempoRimasto);
 				comunicaEsplosione();//comunica al robotone che la palla è scoppiata.
 				
 				distruggiTeStesso();
@@ -185,7 +185,7 @@ public float velocitaRotazione;
 		float tempoConsumato = Time.time - startTime;
 		// Same rounding as the bonus, so the number shown above the ball matches what a hit would
 		// award.
-		double dougal = System.Math.Round(tempoDiVita - tempoConsumato,0);
+		double tempoRimasto = System.Math.Round(tempoDiVita - tempoConsumato,0);
 		
 		Camera cam = GameObject.Find("Main Camera").camera;
 		Vector2 isoPosition;
@@ -198,10 +198,10 @@ public float velocitaRotazione;
 			
 			// Screen y grows upward in WorldToScreenPoint but downward in GUI, hence Screen.height
 			// minus y.
-			GUI.Label(new Rect(isoPosition.x,Screen.height-isoPosition.y,300,100), ""+dougal ,text_style);
+			GUI.Label(new Rect(isoPosition.x,Screen.height-isoPosition.y,300,100), ""+tempoRimasto ,text_style);
 			
 			text_style.normal.textColor = Color.cyan;
-			GUI.Label(new Rect(isoPosition.x+2,Screen.height-isoPosition.y+2,300,100),""+dougal,text_style);
+			GUI.Label(new Rect(isoPosition.x+2,Screen.height-isoPosition.y+2,300,100),""+tempoRimasto,text_style);
 		}
 		
 		
