@@ -51,16 +51,16 @@ public class WorldGenerator : MonoBehaviour {
 
 		
 		
-		GameObject mmm1 = GameObject.Find("bordo1");	
+		GameObject bordo = GameObject.Find("bordo1");	
 		// Each border is pushed 120 units beyond the play area, e.g. XMIN = -50 puts bordo1 at x =
 		// -170.
-		mmm1.transform.position = new Vector3(XMIN-120,YPAVIMENTO,0);
-		mmm1 = GameObject.Find("bordo2");	
-		mmm1.transform.position = new Vector3(XMAX+120,YPAVIMENTO,0);
-		mmm1 = GameObject.Find("bordo3");	
-		mmm1.transform.position = new Vector3(0,YPAVIMENTO,ZMAX+120);
-		mmm1 = GameObject.Find("bordo4");	
-		mmm1.transform.position = new Vector3(0,YPAVIMENTO,ZMIN-120);
+		bordo.transform.position = new Vector3(XMIN-120,YPAVIMENTO,0);
+		bordo = GameObject.Find("bordo2");	
+		bordo.transform.position = new Vector3(XMAX+120,YPAVIMENTO,0);
+		bordo = GameObject.Find("bordo3");	
+		bordo.transform.position = new Vector3(0,YPAVIMENTO,ZMAX+120);
+		bordo = GameObject.Find("bordo4");	
+		bordo.transform.position = new Vector3(0,YPAVIMENTO,ZMIN-120);
 		
 		
 		
