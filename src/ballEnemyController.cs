@@ -192,7 +192,7 @@ public float velocitaRotazione;
 		isoPosition = new Vector2();
 
          if(cam != null) {
-            isoPosition = (Vector2)cam.WorldToScreenPoint(transform.position);
+            isoPosition = cam.WorldToScreenPoint(transform.position);
          }
 		if(renderer.isVisible){
 			

@@ -180,7 +180,7 @@ public class carController : MonoBehaviour {
 		audio.PlayOneShot(suonoSparo);
 		GameObject bocca = GameObject.Find("boccaDelCannone");
 		
-		GameObject newSparo = (GameObject)Instantiate(sparo, new Vector3(bocca.transform.position.x, bocca.transform.position.y, bocca.transform.position.z), transform.rotation);
+		GameObject newSparo = (GameObject)Instantiate(sparo, bocca.transform.position, transform.rotation);
 		
 		// Velocity follows the muzzle's facing, not the craft's, so the muzzle object must point
 		// where shots should go.

@@ -123,7 +123,7 @@ public class enemyController : MonoBehaviour {
 		audio.PlayOneShot(suonoSparo);
 		GameObject bocca = GameObject.Find("boccaDelCannone");
 		
-		GameObject newSparo = (GameObject)Instantiate(sparo, new Vector3(bocca.transform.position.x, bocca.transform.position.y, bocca.transform.position.z), transform.rotation);
+		GameObject newSparo = (GameObject)Instantiate(sparo, bocca.transform.position, transform.rotation);
 		
 		newSparo.rigidbody.velocity = transform.TransformDirection (Vector3.forward * forzaSparo);
 	}

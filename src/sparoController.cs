@@ -174,8 +174,7 @@ public float velocitaRotazione;
 	}
 	
 	public void creaTracciaOmbra(){
-		Vector3 mia = transform.position;
-		shadowPosition = new Vector3(mia.x, transform.position.y, transform.position.z);
+		shadowPosition = transform.position;
 		
 		shadow = (GameObject) Instantiate (oggettoSciaOmbra,shadowPosition,transform.rotation);
 	
